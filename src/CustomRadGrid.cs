@@ -22,9 +22,9 @@ namespace NoRecordsGridView
             noRecordText.SetValue(Grid.RowProperty, 2);
             noRecordText.SetValue(Grid.RowSpanProperty, 2);
             noRecordText.SetValue(Grid.ColumnSpanProperty, 2);
-            // Starts collapsed even though the TextBlock is built Visible; only
-            // ShowNoRecordsMessage reveals it.
-            noRecordText.Visibility = Visibility.Collapsed;
+            // Starts collapsed unless HasNoRecords is already true; ShowNoRecordsMessage reveals it
+            // later.
+            noRecordText.Visibility = HasNoRecords == true ? Visibility.Visible : Visibility.Collapsed;
             mainGrid.Children.Add(noRecordText);
 
             this.ShowGroupPanel = false;
@@ -57,10 +57,11 @@ namespace NoRecordsGridView
         private static void OnHasNoRecordsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var control = d as CustomRadGrid;
-            // Only a change to true shows the message; false or null leaves its visibility as it
-            // is.
+            // A change to true shows the message; false or null collapses it.
             if (e.NewValue is bool value && value)
                 control.ShowNoRecordsMessage();
+            else if (control.noRecordText != null)
+                control.noRecordText.Visibility = Visibility.Collapsed;
         }
 
         private void EnsureNotRecordsTextBlock()

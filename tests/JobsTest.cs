@@ -8,6 +8,8 @@ using Xunit;
 public class JobsTest
 {
     private static readonly string[] Buttons = { "[With Data]", "[Without Data]" };
+    private static readonly string[] NoRecords = Buttons.Append("Name | Class | Description").Append("No records found").ToArray();
+    private static readonly string[] WithData = Buttons.Append("Name | Class | Description").Concat(Enumerable.Repeat("Name 1 | Class 1 | Desc 1", 13)).ToArray();
 
     private static string[][] Screens(string input, App app = null)
     {
@@ -16,11 +18,23 @@ public class JobsTest
         return output.ToString().Split("\n\n", StringSplitOptions.RemoveEmptyEntries).Select(s => s.Split('\n')).ToArray();
     }
 
+    // The template is applied at the first screen: no group panel, no row indicators.
     [Fact]
     public void StartShowsTheButtonsOverAnEmptyGrid() =>
-        Assert.Equal(Buttons.Append("(group panel)").Append("| (empty grid)"), Screens("")[0]);
+        Assert.Equal(Buttons.Append("(empty grid)"), Screens("")[0]);
 
     [Fact]
-    public void WithDataShowsTheThirteenRows() =>
-        Assert.Equal(Buttons.Append("(group panel)").Append("| Name | Class | Description").Concat(Enumerable.Repeat("| Name 1 | Class 1 | Desc 1", 13)), Screens("With Data\n")[1]);
+    public void WithDataShowsTheThirteenRows() => Assert.Equal(WithData, Screens("With Data\n")[1]);
+
+    [Fact]
+    public void WithoutDataShowsTheMessageUntilDataComes() =>
+        Assert.Equal(new[] { NoRecords, WithData, NoRecords }, Screens("Without Data\nWith Data\nWithout Data\n").Skip(1));
+
+    [Fact]
+    public void MessageSetBeforeTheTemplateIsAppliedShows()
+    {
+        var app = new App();
+        app.Startup += (s, e) => ((MainPage)app.RootVisual).LoadWithoutData();
+        Assert.Equal(NoRecords, Screens("", app)[0]);
+    }
 }
