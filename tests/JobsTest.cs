@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Controls;
 using NoRecordsGridView;
+using Telerik.Windows.Controls;
 using Xunit;
 
 // Each test runs the app through the host program's path and reads the screens it prints.
@@ -36,5 +38,16 @@ public class JobsTest
         var app = new App();
         app.Startup += (s, e) => ((MainPage)app.RootVisual).LoadWithoutData();
         Assert.Equal(NoRecords, Screens("", app)[0]);
+    }
+
+    [Fact]
+    public void UnhandledErrorGoesToThePageAndTheAppGoesOn()
+    {
+        var app = new App();
+        app.Startup += (s, e) => app.RootVisual.ChildrenOfType<Button>().First().Click += (b, a) => throw new Exception("a \"bad\" click");
+        var errors = new StringWriter();
+        Console.SetError(errors);
+        Assert.Equal(NoRecords, Screens("With Data\nWithout Data\n", app)[2]);
+        Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight Application a 'bad' click   at ", errors.ToString());
     }
 }
