@@ -71,8 +71,7 @@ namespace System.Windows
         private static Type TypeOf(XName name)
         {
             var space = name.NamespaceName;
-            var clrSpace = space.StartsWith("clr-namespace:") ? space.Substring(14)
-                : space.Contains("telerik") ? "Telerik.Windows.Controls" : "System.Windows.Controls";
+            var clrSpace = space.StartsWith("clr-namespace:") ? space.Substring(14) : "System.Windows.Controls";
             return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(clrSpace + "." + name.LocalName)).First(t => t != null);
         }
 
