@@ -12,7 +12,7 @@ namespace NoRecordsGridView
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            EnsureNotRecordsTextBlock();
+            EnsureNoRecordsTextBlock();
 
             // Takes the first Grid found in the applied template as the host for the message; this
             // runs after base.OnApplyTemplate so the template parts exist.
@@ -64,7 +64,7 @@ namespace NoRecordsGridView
                 control.noRecordText.Visibility = Visibility.Collapsed;
         }
 
-        private void EnsureNotRecordsTextBlock()
+        private void EnsureNoRecordsTextBlock()
         {
             if (noRecordText == null)
             {
@@ -88,7 +88,7 @@ namespace NoRecordsGridView
 
             // The template may not be applied yet when the property first becomes true, so the
             // TextBlock is built here on demand.
-            EnsureNotRecordsTextBlock();
+            EnsureNoRecordsTextBlock();
 
             noRecordText.Visibility = Visibility.Visible;
         }
